@@ -84,7 +84,7 @@ public class BattleSceneScript : MonoBehaviour
 	public bool Combat = false;
 	public bool Quit = false;
 	public int CurrentLine = 0;
-	public int Attack = 1;
+	public int Attack = 0;
 	public int Invert = 1;
 	public int ShakeX = 0;
 	public int Frame = 1;

@@ -1,0 +1,83 @@
+// Stand-in for Unity's rendering, physics and application parts that the scripts call: Texture,
+// Material, Renderer, Camera, CharacterController, PlayerPrefs and Application.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public class Texture : Object
+	{
+	}
+
+	public class Material : Object
+	{
+		public Color color = new Color(1f, 1f, 1f, 1f);
+
+		public Texture mainTexture;
+	}
+
+	public class Renderer : Component
+	{
+		public Material material = new Material();
+	}
+
+	public class Camera : Behaviour
+	{
+		// The scene's camera.
+		public static Camera main
+		{
+			get { return (Camera)EngineHost.Components.Find(component => component is Camera); }
+		}
+	}
+
+	public class CharacterController : Component
+	{
+		// The physics' answer, set by Collide.
+		public bool isGrounded;
+
+		// For the host: the scene's colliders; moves the controller out of them and says if it stands on the ground.
+		public static System.Func<CharacterController, bool> Collide;
+
+		public void Move(Vector3 motion)
+		{
+			transform.position = transform.position + motion;
+			isGrounded = Collide != null && Collide(this);
+		}
+	}
+
+	// Values kept for the run, across a reload of the scene.
+	public static class PlayerPrefs
+	{
+		private static Dictionary<string, int> values = new Dictionary<string, int>();
+
+		public static int GetInt(string key)
+		{
+			return values.TryGetValue(key, out int value) ? value : 0;
+		}
+
+		public static void SetInt(string key, int value)
+		{
+			values[key] = value;
+		}
+
+		public static void DeleteAll()
+		{
+			values.Clear();
+		}
+	}
+
+	// Tells the host to stop, or to build the scene again.
+	public static class Application
+	{
+		public static int loadedLevel;
+
+		public static void Quit()
+		{
+			EngineHost.QuitRequested = true;
+		}
+
+		public static void LoadLevel(int index)
+		{
+			EngineHost.LoadRequested = true;
+		}
+	}
+}
