@@ -1,25 +1,12 @@
 using System;
-using UnityEngine;
 
+// Bobs its object up and down around where it started: a figure eight with no width.
 [Serializable]
-public class HeadBobScript : MonoBehaviour
+public class HeadBobScript : FigureEightScript
 {
-	public float Speed = 4f;
-
-	public float Height = 2f;
-
-	public float Timer;
-
-	private Vector3 Origin;
-
-	public virtual void Start()
+	public HeadBobScript()
 	{
-		Origin = transform.localPosition;
-	}
-
-	public virtual void Update()
-	{
-		Timer += Time.deltaTime * Speed;
-		transform.localPosition = new Vector3(Origin.x, Origin.y + Mathf.Sin(Timer) * Height, Origin.z);
+		this.Width = 0f;
+		return;
 	}
 }

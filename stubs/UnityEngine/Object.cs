@@ -33,10 +33,6 @@ namespace UnityEngine
 			}
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
-			foreach (Object part in copies.Values)
-			{
-				EngineHost.Call(part, "Awake");
-			}
 			return copy;
 		}
 
@@ -142,7 +138,6 @@ namespace UnityEngine
 			copy.activeSelf = activeSelf;
 			copy.transform.localPosition = transform.localPosition;
 			copy.transform.localScale = transform.localScale;
-			copy.transform.rotation = transform.rotation;
 			copies[this] = copy;
 			copies[transform] = copy.transform;
 			foreach (Component component in components)
