@@ -122,7 +122,7 @@ public class Game
 		heart.transform.localPosition = new Vector3(0f, -0.05f, 0f);
 		Battle.Player = heart.AddComponent<PlayerScript>();
 		Battle.Player.BattleScene = Battle;
-		Battle.Player.controller = heart.AddComponent<CharacterController>();
+		heart.AddComponent<CharacterController>();
 		Battle.Player.MyRenderer = heart.AddComponent<Renderer>();
 		heart.AddComponent<AudioSource>();
 		Battle.Player.HeartbrokenTexture = new Texture { name = "HeartbrokenTexture" };
