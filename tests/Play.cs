@@ -13,6 +13,12 @@ public class Play
 
 	public Game Game;
 
+	// The tests keep their PlayerPrefs file apart from the player's.
+	static Play()
+	{
+		Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Directory.CreateTempSubdirectory().FullName);
+	}
+
 	public Play()
 	{
 		PlayerPrefs.DeleteAll();

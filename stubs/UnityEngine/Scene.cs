@@ -1,6 +1,8 @@
 // Stand-in for Unity's rendering, physics and application parts that the scripts call: Texture,
 // Material, Renderer, Camera, CharacterController, PlayerPrefs and Application.
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -44,24 +46,58 @@ namespace UnityEngine
 		}
 	}
 
-	// Values kept for the run, across a reload of the scene.
+	// Values kept for the player between runs, as Unity keeps them: in one file in the user's
+	// application-data folder, read on first use and written on each change.
 	public static class PlayerPrefs
 	{
-		private static Dictionary<string, int> values = new Dictionary<string, int>();
+		private static Dictionary<string, int> values;
+
+		private static string FilePath
+		{
+			get { return Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData), "Yanderetale", "PlayerPrefs"); }
+		}
+
+		private static Dictionary<string, int> Values
+		{
+			get
+			{
+				if (values == null)
+				{
+					values = new Dictionary<string, int>();
+					if (File.Exists(FilePath))
+					{
+						foreach (string line in File.ReadAllLines(FilePath))
+						{
+							string[] pair = line.Split('=');
+							values[pair[0]] = int.Parse(pair[1]);
+						}
+					}
+				}
+				return values;
+			}
+		}
 
 		public static int GetInt(string key)
 		{
-			return values.TryGetValue(key, out int value) ? value : 0;
+			return Values.TryGetValue(key, out int value) ? value : 0;
 		}
 
 		public static void SetInt(string key, int value)
 		{
-			values[key] = value;
+			Values[key] = value;
+			Save();
 		}
 
 		public static void DeleteAll()
 		{
-			values.Clear();
+			Values.Clear();
+			Save();
+		}
+
+		private static void Save()
+		{
+			Directory.CreateDirectory(Path.GetDirectoryName(FilePath));
+			File.WriteAllLines(FilePath, values.Select(pair => pair.Key + "=" + pair.Value));
 		}
 	}
 
