@@ -54,7 +54,7 @@ namespace UnityEngine
 
 		private static string FilePath
 		{
-			get { return Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData), "Yanderetale", "PlayerPrefs"); }
+			get { return Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData, System.Environment.SpecialFolderOption.Create), "Yanderetale", "PlayerPrefs"); }
 		}
 
 		private static Dictionary<string, int> Values
