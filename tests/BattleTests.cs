@@ -163,7 +163,13 @@ public class BattleTests
 		Play play = new Play();
 		play.Frames(1);
 		play.Battle.GameOver();
-		play.Until(() => play.Battle.YouLose.active);
+		// In frames of 0.03 s, which do not fall on its window's ends, the picture still fades in whole and waits for the choice.
+		for (int frame = 0; frame < 340; frame++)
+		{
+			EngineHost.Step(0.03f, new string[0]);
+		}
+		Assert.True(play.Battle.YouLose.active);
+		Assert.False(EngineHost.LoadRequested || EngineHost.QuitRequested);
 		play.Press("escape");
 		play.Until(() => play.Game.Quit);
 		Assert.Equal(new[] { "YouLose hidden", "Heartbroken hidden", "Quit" }, play.Lines.TakeLast(3));

@@ -1674,7 +1674,7 @@ public class BattleSceneScript : MonoBehaviour
 					this.Player.gameObject.active = false;
 				}
 			}
-			else if (this.GameOverTimer > 5 && this.GameOverTimer < 6)
+			else if (this.GameOverTimer > 5 && this.GameOverTimer < 7.4f)
 			{
 				if (!this.audio.isPlaying)
 				{
