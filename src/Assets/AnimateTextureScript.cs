@@ -9,7 +9,7 @@ public class AnimateTextureScript : UnityEngine.MonoBehaviour
 	public float Timer;
 	public bool Loop = true;
 	
-	public virtual void  Update()
+	public virtual void Update()
 	{
 		Timer += UnityEngine.Time.deltaTime;
 		if (Timer > Framerate)
@@ -19,29 +19,16 @@ public class AnimateTextureScript : UnityEngine.MonoBehaviour
 			if (Frame == Textures.Length)
 			{
 				Frame = 0;
-				if (!Loop) GetComponent<UnityEngine.Component>().gameObject.SetActive(false);
+				if (!Loop) gameObject.SetActive(false);
 			}
 			if (MyRenderer != null)
 			{
-                MyRenderer.material.mainTexture = Textures[Frame];
+				MyRenderer.material.mainTexture = Textures[Frame];
 			}
 			else
 			{
 				Sprite.mainTexture = Textures[Frame];
 			}
 		}
-		return;
-	}
-	
-	public virtual void  Main()
-	{
-		return;
-	}
-	
-	public AnimateTextureScript()
-	{
-		this.Framerate = 0.1f;
-		this.Loop = true;
-		return;
 	}
 }
