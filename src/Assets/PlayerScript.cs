@@ -49,13 +49,13 @@ public class PlayerScript : MonoBehaviour
 	public virtual void Start()
 	{
 		invertGrav = gravity * airTime;
-		controller = (CharacterController)GetComponent(typeof(CharacterController));
-		base.enabled = false;
+		controller = GetComponent<CharacterController>();
+		enabled = false;
 	}
 
 	public virtual void Update()
 	{
-		if (true == Platformer)
+		if (Platformer)
 		{
 			moveDirection = new Vector3(Input.GetAxis("Horizontal"), 0f, 0f);
 			moveDirection = transform.TransformDirection(moveDirection);
@@ -96,7 +96,7 @@ public class PlayerScript : MonoBehaviour
 				moveDirection.x = forceY * 10f;
 			}
 			controller.Move(moveDirection * Time.deltaTime);
-			if (true == Slam)
+			if (Slam)
 			{
 				if (SlamDirection == 1)
 				{
@@ -167,9 +167,8 @@ public class PlayerScript : MonoBehaviour
 				Health = 0;
 				BattleScene.GameOver();
 			}
-			float num = Health * 1f / 99f / 1f;
 			Vector3 localScale = HealthBar.localScale;
-			localScale.x = num;
+			localScale.x = Health / 99f;
 			HealthBar.localScale = localScale;
 			HealthLabel.text = Health + " / 99";
 		}
