@@ -27,16 +27,12 @@ public class SideDemonHeadSpawnerScript : MonoBehaviour
 		{
 			Destroy(gameObject);
 		}
-		else
+		else if (Timer < 9f)
 		{
-			if (Timer >= 9f)
-			{
-				return;
-			}
 			if (SpawnTimer == 0f)
 			{
 				AudioSource.PlayClipAtPoint(DemonHeadSpawn, transform.position);
-				if (true == Bottom)
+				if (Bottom)
 				{
 					SpawnID = 3 * UnityEngine.Random.Range(1, 3) - 1;
 					Bottom = false;

@@ -11,10 +11,9 @@ public class TimedDeathScript : MonoBehaviour
 	public virtual void Update()
 	{
 		Timer += Time.deltaTime;
-		if (!(Timer > Limit))
+		if (Timer > Limit)
 		{
-			return;
+			Destroy(gameObject);
 		}
-		Destroy(gameObject);
 	}
 }

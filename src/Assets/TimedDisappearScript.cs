@@ -9,10 +9,9 @@ public class TimedDisappearScript : MonoBehaviour
 	public virtual void Update()
 	{
 		Timer += Time.deltaTime;
-		if (!(Timer > 1f))
+		if (Timer > 1f)
 		{
-			return;
+			Destroy(gameObject);
 		}
-		Destroy(gameObject);
 	}
 }

@@ -12,25 +12,13 @@ public class TranslateScript : MonoBehaviour
 
 	public virtual void Update()
 	{
-		float num = transform.localPosition.x + Time.deltaTime * Speed;
 		Vector3 localPosition = transform.localPosition;
-		localPosition.x = num;
+		localPosition.x += Time.deltaTime * Speed;
+		localPosition.y += Time.deltaTime * SpeedY;
 		transform.localPosition = localPosition;
-		num = transform.localPosition.y + Time.deltaTime * SpeedY;
-		localPosition = transform.localPosition;
-		localPosition.y = num;
-		transform.localPosition = localPosition;
-		if (Speed > 0f)
+		if (Speed > 0f ? localPosition.x > Limit : localPosition.x < Limit)
 		{
-			if (!(transform.localPosition.x > Limit))
-			{
-				return;
-			}
+			Destroy(gameObject);
 		}
-		else if (!(transform.localPosition.x < Limit))
-		{
-			return;
-		}
-		Destroy(gameObject);
 	}
 }
