@@ -6,7 +6,6 @@ public class HeadBobScript : FigureEightScript
 {
 	public HeadBobScript()
 	{
-		this.Width = 0f;
-		return;
+		Width = 0f;
 	}
 }

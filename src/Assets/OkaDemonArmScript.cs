@@ -19,7 +19,7 @@ public class OkaDemonArmScript : MonoBehaviour
 
 	public virtual void Update()
 	{
-		if (true == Resize)
+		if (Resize)
 		{
 			float target = Grow ? FullSize : FullSize / 2f;
 			Vector3 localScale = transform.localScale;
