@@ -61,14 +61,9 @@ namespace UnityEngine
 
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 
-		public Component GetComponent(Type type)
-		{
-			return gameObject.GetComponent(type);
-		}
-
 		public T GetComponent<T>() where T : Component
 		{
-			return (T)GetComponent(typeof(T));
+			return (T)gameObject.GetComponent(typeof(T));
 		}
 	}
 
